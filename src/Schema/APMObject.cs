@@ -1,0 +1,7 @@
+namespace Brironix.ERPAnalyser.Schema
+{
+    public class APMObject
+    {
+        public ThirdPartyModule ThirdPartyModule { get; set; }
+    }
+}

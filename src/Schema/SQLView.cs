@@ -1,0 +1,9 @@
+namespace Brironix.ERPAnalyser.Schema
+{
+    public class SQLView
+    {
+        public string Name { get; set; }
+
+        public ThirdPartyModule ThirdPartyModule { get; set; }
+    }
+}

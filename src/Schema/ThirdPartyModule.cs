@@ -1,0 +1,7 @@
+namespace Brironix.ERPAnalyser.Schema
+{
+    public class ThirdPartyModule
+    {
+        public string Name { get; set; }
+    }
+}
