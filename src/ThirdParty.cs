@@ -101,7 +101,7 @@ namespace Brironix.ERPAnalyser.Post
 
         private void DetectAdvancedQualityManagement(ReportAnalysis reportAnalysis)
         {
-            var module = new ThirdPartyModule { Name = "Advanded Quality Management" };
+            var module = new ThirdPartyModule { Name = "Advanced Quality Management" };
             bool detected = false;
             // The group must equal "AQM" exactly, ignoring case. For example, "aqm" matches but
             // "AQM2" does not.

@@ -38,9 +38,9 @@ namespace Brironix.ERPAnalyser.Tests
 
             var listed = Run(analysis);
 
-            Assert.Equal(new[] { "Precise", "Brironix Mobile", "Document Sender", "Altec Doc Link", "Advanded Quality Management", "Advanced Financial Reporting" }, listed);
+            Assert.Equal(new[] { "Precise", "Brironix Mobile", "Document Sender", "Altec Doc Link", "Advanced Quality Management", "Advanced Financial Reporting" }, listed);
             Assert.Equal(new[] { "Precise", "Brironix Mobile", "Document Sender", null }, analysis.Custom.MethodDirectives.Select(Tag));
-            Assert.Equal("Advanded Quality Management", Tag(quality));
+            Assert.Equal("Advanced Quality Management", Tag(quality));
             Assert.Same(analysis.Other.ThirdPartyModules[3], apm.ThirdPartyModule);
             Assert.Same(analysis.Other.ThirdPartyModules[5], view.ThirdPartyModule);
         }
@@ -54,7 +54,7 @@ namespace Brironix.ERPAnalyser.Tests
 
             Run(analysis);
 
-            Assert.Equal(new[] { "Precise", null, "Brironix Mobile", null, null, "Document Sender", null, "Advanded Quality Management", null }, analysis.Custom.MethodDirectives.Select(Tag));
+            Assert.Equal(new[] { "Precise", null, "Brironix Mobile", null, null, "Document Sender", null, "Advanced Quality Management", null }, analysis.Custom.MethodDirectives.Select(Tag));
             Assert.Equal(new[] { "Document Sender", "Precise", "Brironix Mobile", null }, analysis.Custom.DataDirectives.Select(Tag));
         }
 
