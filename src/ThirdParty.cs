@@ -36,9 +36,9 @@ namespace Brironix.ERPAnalyser.Post
                 .SQLViews?
                 .Where(v => v.Name.StartsWith("AFR_"))
                 .ToList()?
-                .ForEach(m =>
+                .ForEach(v =>
                 {
-                    m.ThirdPartyModule = module;
+                    v.ThirdPartyModule = module;
                     detected = true;
                 });
 
@@ -60,10 +60,10 @@ namespace Brironix.ERPAnalyser.Post
                 methodDirective.ThirdPartyModule = module;
             }
 
-            foreach (var methodDirective in reportAnalysis?.Custom?.DataDirectives?.Where(m => m.Group.IndexOf("PRECISE BIL", System.StringComparison.InvariantCultureIgnoreCase) > -1) ?? Enumerable.Empty<BPMDirective>())
+            foreach (var dataDirective in reportAnalysis?.Custom?.DataDirectives?.Where(m => m.Group.IndexOf("PRECISE BIL", System.StringComparison.InvariantCultureIgnoreCase) > -1) ?? Enumerable.Empty<BPMDirective>())
             {
                 detected = true;
-                methodDirective.ThirdPartyModule = module;
+                dataDirective.ThirdPartyModule = module;
             }
 
             // A module is listed only when at least one item was tagged. With no matches, the
@@ -86,10 +86,10 @@ namespace Brironix.ERPAnalyser.Post
                 methodDirective.ThirdPartyModule = module;
             }
 
-            foreach (var methodDirective in reportAnalysis?.Custom?.DataDirectives?.Where(m => m.Group.IndexOf("DocumentSender", System.StringComparison.InvariantCultureIgnoreCase) > -1) ?? Enumerable.Empty<BPMDirective>())
+            foreach (var dataDirective in reportAnalysis?.Custom?.DataDirectives?.Where(m => m.Group.IndexOf("DocumentSender", System.StringComparison.InvariantCultureIgnoreCase) > -1) ?? Enumerable.Empty<BPMDirective>())
             {
                 detected = true;
-                methodDirective.ThirdPartyModule = module;
+                dataDirective.ThirdPartyModule = module;
             }
 
             if (detected)
