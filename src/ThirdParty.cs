@@ -35,7 +35,7 @@ namespace Brironix.ERPAnalyser.Post
                 .Custom?
                 .SQLViews?
                 .Where(v => v.Name.StartsWith("AFR_"))
-                .ToList()?
+                .ToList()
                 .ForEach(v =>
                 {
                     v.ThirdPartyModule = module;
@@ -105,13 +105,13 @@ namespace Brironix.ERPAnalyser.Post
             bool detected = false;
             // The group must equal "AQM" exactly, ignoring case. For example, "aqm" matches but
             // "AQM2" does not.
-            reportAnalysis?.Custom?.MethodDirectives?.Where(m => m.Group.Equals("AQM", System.StringComparison.InvariantCultureIgnoreCase))?.ToList()?.ForEach(m =>
+            reportAnalysis?.Custom?.MethodDirectives?.Where(m => m.Group.Equals("AQM", System.StringComparison.InvariantCultureIgnoreCase)).ToList().ForEach(m =>
             {
                 m.ThirdPartyModule = module;
                 detected = true;
             });
 
-            reportAnalysis?.Custom?.DataDirectives?.Where(m => m.Group.Equals("AQM", System.StringComparison.InvariantCultureIgnoreCase))?.ToList()?.ForEach(m =>
+            reportAnalysis?.Custom?.DataDirectives?.Where(m => m.Group.Equals("AQM", System.StringComparison.InvariantCultureIgnoreCase)).ToList().ForEach(m =>
             {
                 m.ThirdPartyModule = module;
                 detected = true;
